@@ -44,7 +44,7 @@ namespace Beltator.Client.Integration
             InitializeComponent();
             // Created once per control after the designer setup. Every public member below
             // forwards to this one instance.
-            _integrationService = new IntegrationService();
+            _integrationService = new IntegrationService(this);
         }
 
         public bool IsClientShellConnected()
