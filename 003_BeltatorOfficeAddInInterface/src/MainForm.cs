@@ -58,6 +58,8 @@ namespace Beltator.OfficeAddIn.Interface
 
             // Detect runs asynchronously and Next stays disabled until DetectComplete shows the
             // first page.
+            // The handle must exist first: without it InvokeRequired is false on the engine's thread.
+            this.CreateHandle();
             this._bootstrapper.Engine.Detect();
         }
 
