@@ -11,12 +11,13 @@ namespace Beltator.Client.Integration.Utils
     internal static class ClientShellProcess
     {
         /// <summary>
-        /// A relative path is taken from this library's folder, where the shell is installed.
+        /// A relative path is taken from this library's folder, where the shell is installed. The
+        /// code base is that folder even when the host runs a shadow copy of the library.
         /// </summary>
         internal static void Start(string path)
         {
             if (!Path.IsPathRooted(path))
-                path = Path.Combine(Path.GetDirectoryName(typeof(ClientShellProcess).Assembly.Location), path);
+                path = Path.Combine(Path.GetDirectoryName(new Uri(typeof(ClientShellProcess).Assembly.CodeBase).LocalPath), path);
 
             Process.Start(new ProcessStartInfo(path) { UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(path) });
         }
