@@ -40,7 +40,10 @@ namespace Beltator.OutlookAddIn
 
                 // Nothing importable was found, so there are no temporary files to delete.
                 if (emailInfo == null || emailInfo.Count == 0)
+                {
+                    buttonSource.Enabled = true;
                     return;
+                }
 
                 IntPtr parentHandle = OpenFileImporter.GetProcessWindowHandle();
 

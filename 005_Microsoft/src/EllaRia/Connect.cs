@@ -106,6 +106,36 @@ namespace EllaRia
         {
         }
 
+        /// <summary>Implements the OnStartupComplete method of the IDTExtensibility2 interface. Receives notification that the host application has completed loading.</summary>
+        /// <param term='custom'>Array of parameters that are host application specific.</param>
+        /// <seealso class='IDTExtensibility2' />
+        public void OnStartupComplete(ref System.Array custom)
+        {
+            _buttonQS = AddBeltatorButton(GetStandardBar(), toolbarTag);
+            _buttonQSmenu = AddBeltatorButton(GetMenuBar(), menuTag);
+        }
+
+        CommandBarButton AddBeltatorButton(CommandBar commandBar, string tag)
+        {
+            CommandBarButton button = (CommandBarButton)commandBar.Controls.Add(MsoControlType.msoControlButton, Temporary: true);
+            button.Caption = buttonCaption;
+            button.Tag = tag;
+            button.TooltipText = buttonCaption;
+            button.Style = MsoButtonStyle.msoButtonIconAndCaption;
+            button.OnAction = "!<EllaRia.Connect>";
+            button.Visible = true;
+            try
+            {
+                SetIcon(button);
+            }
+            catch (Exception)
+            {
+                // Without a picture (Mono's AxHost cannot convert one) the caption still shows.
+            }
+            button.Click += _buttonQS_Click;
+            return button;
+        }
+
         /// <summary>Implements the OnBeginShutdown method of the IDTExtensibility2 interface. Receives notification that the host application is being unloaded.</summary>
         /// <param term='custom'>Array of parameters that are host application specific.</param>
         /// <seealso class='IDTExtensibility2' />
