@@ -1,41 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Configuration;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading;
 using Beltator.Client.Integration;
+using ClientShellTesting;
 using Xunit;
 
 namespace Integration.Tests
 {
-    /// <summary>
-    /// Kills the client shells that the tests caused to start.
-    /// </summary>
-    public class ShellFixture : IDisposable
-    {
-        private readonly int[] _running = Shells().Select(p => p.Id).ToArray();
-
-        private static IEnumerable<Process> Shells()
-        {
-            return Process.GetProcesses().Where(p =>
-            {
-                try { return File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("Beltator.ClientShell.exe"); }
-                catch (Exception) { return false; }
-            });
-        }
-
-        public void Dispose()
-        {
-            foreach (Process shell in Shells().Where(p => !_running.Contains(p.Id)))
-                shell.Kill();
-        }
-    }
-
-    public class ClientShellTests : IClassFixture<ShellFixture>
+    public class ClientShellTests : IClassFixture<ClientShellCleanup>
     {
         private static readonly string DataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Beltator", "ClientShell");
 
@@ -215,12 +191,7 @@ namespace Integration.Tests
         [Fact]
         public void ExecuteCallsBackWithTheErrorWhenNoShellCanBeStarted()
         {
-            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(IntegrationService).Assembly
-                .GetType("Beltator.Client.Integration.Properties.Settings").GetProperty("Default").GetValue(null);
-            object path = settings["ClientShellPath"], address = settings["ClientShellAddress"];
-            settings["ClientShellPath"] = "Missing.ClientShell.exe";
-            settings["ClientShellAddress"] = "net.tcp://localhost:8799/Nobody";
-            try
+            using (new UnreachableClientShell())
             {
                 IntegrationService service = new IntegrationService();
                 Assert.False(service.IsClientShellConnected());
@@ -228,11 +199,6 @@ namespace Integration.Tests
                 Exception error = null;
                 service.Execute((s, ex) => error = ex);
                 Assert.IsType<Win32Exception>(error);
-            }
-            finally
-            {
-                settings["ClientShellPath"] = path;
-                settings["ClientShellAddress"] = address;
             }
         }
 

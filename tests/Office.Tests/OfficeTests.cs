@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Beltator.Client.Integration;
+using ClientShellTesting;
 using OfficeHost;
 using Xunit;
 
@@ -14,7 +14,7 @@ namespace Office.Tests
     /// Runs EllaRia in the Office host stand-in as a user would: the host loads it, a test clicks its
     /// button, and what the client shell stand-in filed is read back from the shell's data.
     /// </summary>
-    public class OfficeTests : IDisposable, IClassFixture<OfficeTests.ShellCleanup>
+    public class OfficeTests : IDisposable, IClassFixture<ClientShellCleanup>
     {
         private const string Caption = "Import to CMx";
         private static readonly string QDocs = Path.Combine(Path.GetTempPath(), "Beltator", "QDocs");
@@ -31,30 +31,6 @@ namespace Office.Tests
             foreach (Form form in Application.OpenForms.OfType<HostForm>().ToList())
                 form.Close();
             Directory.Delete(this.folder, true);
-        }
-
-        /// <summary>
-        /// Ends the client shells that the imports started.
-        /// </summary>
-        public class ShellCleanup : IDisposable
-        {
-            public void Dispose()
-            {
-                foreach (Process process in Process.GetProcesses().Where(IsShell))
-                    process.Kill();
-            }
-        }
-
-        private static bool IsShell(Process process)
-        {
-            try
-            {
-                return File.ReadAllText("/proc/" + process.Id + "/cmdline").Contains("Beltator.ClientShell.exe");
-            }
-            catch (Exception)
-            {
-                return false;
-            }
         }
 
         private string Write(string name, string text)

@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Beltator.Client.Integration;
+using ClientShellTesting;
 using OfficeHost;
 using Xunit;
 
@@ -21,7 +20,7 @@ namespace OutlookAddIn.Tests
         internal HostForm Form;
         internal Button Import;
         private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        private readonly int[] shellsBefore = Shells();
+        private readonly ClientShellCleanup shells = new ClientShellCleanup();
         private readonly Thread thread;
 
         public OutlookHost()
@@ -92,17 +91,11 @@ namespace OutlookAddIn.Tests
             Assert.True(this.Import.Enabled);
         }
 
-        private static int[] Shells()
-        {
-            return Process.GetProcesses().Select(p => p.Id).Where(id => File.Exists("/proc/" + id + "/cmdline") && File.ReadAllText("/proc/" + id + "/cmdline").Contains("Beltator.ClientShell.exe")).ToArray();
-        }
-
         public void Dispose()
         {
             this.Form.BeginInvoke(new Action(this.Form.Close));
             this.thread.Join(10000);
-            foreach (int id in Shells().Except(this.shellsBefore))
-                Process.GetProcessById(id).Kill();
+            this.shells.Dispose();
             Directory.Delete(this.folder, true);
         }
     }
@@ -170,11 +163,7 @@ namespace OutlookAddIn.Tests
         [Fact]
         public void ShowsTheErrorAndDeletesTheFilesWhenTheShellCannotBeReached()
         {
-            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(IntegrationService).Assembly.GetType("Beltator.Client.Integration.Properties.Settings").GetProperty("Default").GetValue(null);
-            object path = settings["ClientShellPath"], address = settings["ClientShellAddress"];
-            settings["ClientShellPath"] = "missing.exe";
-            settings["ClientShellAddress"] = "net.tcp://localhost:1/x";
-            try
+            using (new UnreachableClientShell())
             {
                 Assert.Equal(new[] { true, false, false }, this.host.Click(0).Item2);
 
@@ -185,11 +174,6 @@ namespace OutlookAddIn.Tests
 
                 this.host.WaitUntilEnabled();
                 Assert.False(File.Exists(this.host.TempFile(0)));
-            }
-            finally
-            {
-                settings["ClientShellPath"] = path;
-                settings["ClientShellAddress"] = address;
             }
         }
     }
