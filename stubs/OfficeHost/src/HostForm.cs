@@ -94,7 +94,8 @@ namespace OfficeHost
         {
             base.OnLoad(e);
 
-            this.addInAssembly = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(HostForm).Assembly.Location), "EllaRia.dll"));
+            string folder = Path.GetDirectoryName(typeof(HostForm).Assembly.Location);
+            this.addInAssembly = Assembly.LoadFrom(Path.Combine(folder, "EllaRia.dll"));
             Type type = this.addInAssembly.GetTypes().First(t => t.GetCustomAttributes(typeof(ProgIdAttribute), false).Any(a => ((ProgIdAttribute)a).Value == AddInProgId));
             this.addIn = (IDTExtensibility2)Activator.CreateInstance(type);
 
@@ -105,7 +106,7 @@ namespace OfficeHost
             // Outlook: a VSTO add-in's ribbon group is loaded here and shown in panelRibbon.
             if (this.HostApplication is OutlookApp)
             {
-                this.VstoAddIn = new AddInLoader(Path.Combine(Path.GetDirectoryName(typeof(HostForm).Assembly.Location), "Beltator.OutlookAddIn.dll.manifest"), this.HostApplication);
+                this.VstoAddIn = new AddInLoader(Path.Combine(folder, "Beltator.OutlookAddIn.dll.manifest"), this.HostApplication);
                 this.panelRibbon.Controls.Add(this.VstoAddIn.CreateRibbonPanel());
             }
         }
@@ -113,9 +114,11 @@ namespace OfficeHost
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             base.OnFormClosing(e);
-            if (!e.Cancel && this.VstoAddIn != null)
+            if (e.Cancel)
+                return;
+            if (this.VstoAddIn != null)
                 this.VstoAddIn.Dispose();
-            if (e.Cancel || this.addIn == null)
+            if (this.addIn == null)
                 return;
 
             Array custom = new object[0];
