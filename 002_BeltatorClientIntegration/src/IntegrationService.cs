@@ -27,7 +27,7 @@ namespace Beltator.Client.Integration
         /// </summary>
         public IntegrationService(IClientServiceCallback callback = null)
         {
-            _callbackContext = new InstanceContext(callback ?? new NoCallback());
+            _callbackContext = new InstanceContext(new QueuedCallback(callback));
         }
 
         /// <summary>
@@ -321,10 +321,25 @@ namespace Beltator.Client.Integration
             this.Service.PrintBarcodeCoverSheet(recordName, category, fields);
         }
 
-        private class NoCallback : IClientServiceCallback
+        /// <summary>
+        /// The shell may call back while the caller still waits for the reply to a call of its own,
+        /// so the callback runs on a pool thread: never on the channel's receiving thread, nor on
+        /// the caller's synchronization context.
+        /// </summary>
+        [CallbackBehavior(UseSynchronizationContext = false)]
+        private class QueuedCallback : IClientServiceCallback
         {
+            private readonly IClientServiceCallback _callback;
+
+            public QueuedCallback(IClientServiceCallback callback)
+            {
+                _callback = callback;
+            }
+
             public void AssignReference(string refId, string recordId, string description)
             {
+                if (_callback != null)
+                    ThreadPool.QueueUserWorkItem(state => _callback.AssignReference(refId, recordId, description));
             }
         }
     }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading;
+using System.Windows.Forms;
 using Beltator.Client.Integration;
 using ClientShellTesting;
 using Xunit;
@@ -162,18 +163,40 @@ namespace Integration.Tests
         }
 
         [Fact]
-        public void RaisesReferenceAssignedForARegisteredServicesItemReference()
+        public void AFormFilingOnItsUIThreadGetsReferenceAssignedForItsItemReference()
         {
-            ProxyControl proxy = SignedIn();
-            string service = Unique(), refId = Unique(), assigned = null;
-            proxy.ReferenceAssigned += (r, recordId, description) => { if (r == refId) assigned = recordId; };
-            proxy.RegisterRemoteService(service, "http://localhost/crm", "client");
-            proxy.SetItemReference(service, refId);
+            string service = Unique(), refId = Unique(), id = null, assigned = null;
+            Exception error = null;
+            Thread ui = new Thread(() =>
+            {
+                Form form = new Form();
+                ProxyControl proxy = new ProxyControl();
+                form.Controls.Add(proxy);
+                proxy.ReferenceAssigned += (r, recordId, description) => { if (r == refId) { assigned = recordId; form.Close(); } };
+                form.Shown += (sender, e) =>
+                {
+                    try
+                    {
+                        proxy.SetLoginInfo(null, "Archive", "tester", null);
+                        proxy.EnsureClientShellAndSessionUp();
+                        proxy.RegisterRemoteService(service, "http://localhost/crm", "client");
+                        proxy.SetItemReference(service, refId);
+                        id = proxy.AddDocument(Unique(), "Document", null, NewFile(), false);
+                        proxy.UnregisterService(service);
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ex;
+                        form.Close();
+                    }
+                };
+                Application.Run(form);
+            }) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
 
-            string id = proxy.AddDocument(Unique(), "Document", null, NewFile(), false);
-            proxy.UnregisterService(service);
-
-            SpinWait.SpinUntil(() => assigned != null, 10000);
+            Assert.True(ui.Join(20000), "The form hung while it filed the document.");
+            Assert.Null(error);
             Assert.Equal(id, assigned);
         }
 
