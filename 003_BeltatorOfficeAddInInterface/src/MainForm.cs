@@ -191,6 +191,13 @@ namespace Beltator.OfficeAddIn.Interface
 
         private void bootstrapper_PlanComplete(object sender, PlanCompleteEventArgs e)
         {
+            // A failed plan goes straight to the final page, which reports it.
+            if (e.Status < 0)
+            {
+                this.Invoke(new Action(() => this.ShowCompletePage(e.Status)));
+                return;
+            }
+
             // Apply starts as soon as planning ends, with no parent window handle.
             this._bootstrapper.Engine.Apply(IntPtr.Zero);
         }
@@ -199,11 +206,11 @@ namespace Beltator.OfficeAddIn.Interface
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new Action(() => this.ShowCompletePage()));
+                this.Invoke(new Action(() => this.ShowCompletePage(e.Status)));
             }
             else
             {
-                this.ShowCompletePage();
+                this.ShowCompletePage(e.Status);
             }
         }
 
@@ -282,11 +289,12 @@ namespace Beltator.OfficeAddIn.Interface
 
 			if (!this._isUninstall)
 			{
-				// Only the "InstallationFolder" variable is written, and only when the bundle
-				// defines it.
-				if (this._bootstrapper.Engine.StringVariables.Contains("InstallationFolder"))
+				// The folder goes to the variable of the Office bitness, as ShowFeaturesView read it,
+				// and only when the bundle defines it.
+				string key = this._is64BitOffice ? "InstallationFolder64" : "InstallationFolder";
+				if (this._bootstrapper.Engine.StringVariables.Contains(key))
 				{
-					this._bootstrapper.Engine.StringVariables["InstallationFolder"] = this.featureView1.InstallLocation;
+					this._bootstrapper.Engine.StringVariables[key] = this.featureView1.InstallLocation;
 				}
 			}
 
@@ -305,7 +313,7 @@ namespace Beltator.OfficeAddIn.Interface
 			this._bootstrapper.Engine.Plan(this._isUninstall ? LaunchAction.Uninstall : LaunchAction.Install);
         }
 
-        private void ShowCompletePage()
+        private void ShowCompletePage(int status)
         {
             // Marks the run complete so the form can close without confirmation.
             this._completed = true;
@@ -316,8 +324,14 @@ namespace Beltator.OfficeAddIn.Interface
                 this.Cursor = this._oldCursor;
             }
 
-            // On install the designer's default success message is kept.
-            if (this._isUninstall)
+            // A failure is reported with its status; on a successful install the designer's
+            // default success message is kept.
+            if (status < 0)
+            {
+                this.installCompleteView1.Message = string.Format("The Beltator Office AddIn could not be {0}: error 0x{1:X8}.",
+                    this._isUninstall ? "uninstalled" : "installed", status);
+            }
+            else if (this._isUninstall)
             {
                 this.installCompleteView1.Message = "The Beltator Office AddIn was uninstalled successfully.";
             }
@@ -356,8 +370,12 @@ namespace Beltator.OfficeAddIn.Interface
                 }
 
                 // Reads the key's default value. If it is missing this throws, and the catch below
-                // absorbs it.
-                var wordPath = key.GetValue(string.Empty).ToString();
+                // absorbs it; the key is closed either way.
+                string wordPath;
+                using (key)
+                {
+                    wordPath = key.GetValue(string.Empty).ToString();
+                }
 
                 var wordVersion = FileVersionInfo.GetVersionInfo(wordPath).ProductVersion;
                 if (string.IsNullOrEmpty(wordVersion))

@@ -1,7 +1,7 @@
 // Stands in for the WiX Burn engine behind IBootstrapperEngine. On its own thread it detects, plans
 // and applies the bundle's four MSI packages, calling the bootstrapper application back as Burn does;
 // instead of running Windows Installer it records the requested states and the persisted variables
-// in a plain-text state file, which the next run detects.
+// in a plain-text state file, which the next run detects; a state file it can't write fails the apply.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -203,8 +203,18 @@ namespace Burn
             }
 
             this.state[BundleKey] = Packages.Any(p => this.Has(p, "Present")) ? "Present" : "Absent";
-            File.WriteAllLines(this.stateFile, this.state.Select(item => item.Key + "=" + item.Value));
-            this.application.OnApplyComplete(0, ApplyRestart.None);
+            int status = 0;
+            try
+            {
+                File.WriteAllLines(this.stateFile, this.state.Select(item => item.Key + "=" + item.Value));
+            }
+            catch (Exception e)
+            {
+                // A state that can't be written fails the apply, as a failed Windows Installer run does.
+                status = Marshal.GetHRForException(e);
+            }
+
+            this.application.OnApplyComplete(status, ApplyRestart.None);
         }
 
         // Not used by this bundle's application.

@@ -100,6 +100,18 @@ namespace Installer.Tests
             Assert.All(this.State().Where(l => l.Contains(".msi")), l => Assert.EndsWith("=Absent", l));
         }
 
+        [Fact]
+        public void AFailedApplyIsReportedOnTheCompletionPage()
+        {
+            // The engine fails the apply when it cannot write its state file.
+            Directory.CreateDirectory(Path.Combine(this.folder, "state.txt"));
+            this.Start();
+            this.Next("I Agree", "Install");
+            this.Next("Install", null);
+            Assert.StartsWith("The Beltator Office AddIn could not be installed", this.Ui(() => this.Get<InstallCompleteView>("installCompleteView1").Message));
+            this.Close();
+        }
+
         [Theory]
         [InlineData("12.0.6425.1000", "Beltator.CMx.OfficeAddIn_x64.msi", false)]
         [InlineData("16.0.4266.1001", "Beltator.OfficeAddIn64.Install.msi", true)]
@@ -123,11 +135,13 @@ namespace Installer.Tests
                 Registry.CurrentUser.DeleteSubKeyTree(WordAppPath);
             }
 
-            Assert.Equal(canChoose, this.Ui(() => this.Get<FeatureView>("featureView1").CanChooseFeatures));
+            FeatureView features = this.Get<FeatureView>("featureView1");
+            Assert.Equal(canChoose, this.Ui(() => { features.InstallLocation = this.folder; return features.CanChooseFeatures; }));
             this.Next("Install", null);
             this.Close();
             Assert.Single(this.State(), l => l.EndsWith(".msi=Present"));
             Assert.Contains(package + "=Present", this.State());
+            Assert.Contains("InstallationFolder64=" + this.folder, this.State());
         }
 
         private void Start()
