@@ -148,6 +148,21 @@ namespace Office.Tests
         }
 
         [Fact]
+        public void ImportClickedAgainWhileTheNameFormIsOpenFilesOnce()
+        {
+            HostForm form = Start();
+            ((DocumentApp)form.HostApplication).Active.Text = "once " + this.id;
+            Button(form.toolStripStandard).PerformClick();
+            Button(form.toolStripStandard).PerformClick();
+
+            Form nameForm = Application.OpenForms["FormNameFile"];
+            nameForm.Controls["TextName"].Text = "Once" + this.id;
+            ((Button)nameForm.Controls["ButtonSaveAs"]).PerformClick();
+
+            Assert.Single(Filed("Once" + this.id, "docx"));
+        }
+
+        [Fact]
         public void CancelOnTheNameFormFilesNothing()
         {
             HostForm form = Start();

@@ -114,17 +114,17 @@ namespace Beltator.OfficeDll
             if (!_formNameFile.Visible)
             {
                 _formNameFile.Show();
+
+                // These are added only when the form opens; while it stays open the handlers of the
+                // request that opened it answer. HideFileNameForm removes them, so each Save As or
+                // Cancel click leaves the form with no handler.
+                _formNameFile.ButtonSaveAs.Click += this._buttonSaveAs_Click;
+                _formNameFile.ButtonCancel.Click += this._buttonCancel_Click;
             }
             else
             {
                 _formNameFile.BringToFront();
             }
-
-            // These are added on every call that reaches this point. HideFileNameForm removes
-            // them, so each Save As or Cancel click leaves the form with no handler from this
-            // instance.
-            _formNameFile.ButtonSaveAs.Click += this._buttonSaveAs_Click;
-            _formNameFile.ButtonCancel.Click += this._buttonCancel_Click;
         }
 
 
@@ -519,39 +519,39 @@ namespace Beltator.OfficeDll
             Dictionary<string, InputRecordData>  map = new Dictionary<string, InputRecordData>();
 
             // The cast is per item, so a selected item that is not a MailItem throws before the
-            // import starts.
-            foreach (Outlook.MailItem item in _outLookApp.ActiveExplorer().Selection)
-            {
-                InputRecordData info = new InputRecordData();
-
-                string subject    = String.IsNullOrEmpty(item.Subject) ? "(no subject)" : item.Subject;
-                // Uses up to 31 characters of the subject plus the item's hash code, e.g. "Budget
-                // [4521]". This keeps file names short and helps tell apart mails with the same
-                // subject.
-                string titleMark  = String.Format("{0} [{1}]", subject.Substring(0, Math.Min(31, subject.Length)), item.GetHashCode());
-                // The subject may hold characters that are invalid in a file name, so they are
-                // replaced before the path is built.
-                string outlookTempPath = GetTemporaryFileName(BuildValidFileName(titleMark), "msg"); 
-
-                item.SaveAs(outlookTempPath, Microsoft.Office.Interop.Outlook.OlSaveAsType.olMSGUnicode);
-
-                info.Name = subject;
-
-                // Field keys are the numeric EmailProperties values as strings.
-                info.Fields.Add(((int)EmailProperties.Subject).ToString(), item.Subject);
-                info.Fields.Add(((int)EmailProperties.To).ToString(),      item.To);
-                info.Fields.Add(((int)EmailProperties.From).ToString(),    item.SenderName);
-                info.Fields.Add(((int)EmailProperties.Sent).ToString(),    item.SentOn);
-                info.Fields.Add(((int)EmailProperties.CC).ToString(),      item.CC);
-                info.Fields.Add(((int)EmailProperties.BCC).ToString(),     item.BCC);
-                info.Fields.Add(((int)EmailProperties.Body).ToString(),    item.Body);
-                
-                // Two items that map to the same path make Add throw, which ends the whole import.
-                map.Add(outlookTempPath, info);
-            }
-
+            // import starts; the error is shown and the files saved so far are deleted.
             try
             {
+                foreach (Outlook.MailItem item in _outLookApp.ActiveExplorer().Selection)
+                {
+                    InputRecordData info = new InputRecordData();
+
+                    string subject    = String.IsNullOrEmpty(item.Subject) ? "(no subject)" : item.Subject;
+                    // Uses up to 31 characters of the subject plus the item's hash code, e.g. "Budget
+                    // [4521]". This keeps file names short and helps tell apart mails with the same
+                    // subject.
+                    string titleMark  = String.Format("{0} [{1}]", subject.Substring(0, Math.Min(31, subject.Length)), item.GetHashCode());
+                    // The subject may hold characters that are invalid in a file name, so they are
+                    // replaced before the path is built.
+                    string outlookTempPath = GetTemporaryFileName(BuildValidFileName(titleMark), "msg"); 
+
+                    item.SaveAs(outlookTempPath, Microsoft.Office.Interop.Outlook.OlSaveAsType.olMSGUnicode);
+
+                    info.Name = subject;
+
+                    // Field keys are the numeric EmailProperties values as strings.
+                    info.Fields.Add(((int)EmailProperties.Subject).ToString(), item.Subject);
+                    info.Fields.Add(((int)EmailProperties.To).ToString(),      item.To);
+                    info.Fields.Add(((int)EmailProperties.From).ToString(),    item.SenderName);
+                    info.Fields.Add(((int)EmailProperties.Sent).ToString(),    item.SentOn);
+                    info.Fields.Add(((int)EmailProperties.CC).ToString(),      item.CC);
+                    info.Fields.Add(((int)EmailProperties.BCC).ToString(),     item.BCC);
+                    info.Fields.Add(((int)EmailProperties.Body).ToString(),    item.Body);
+                
+                    // Two items that map to the same path make Add throw, which ends the whole import.
+                    map.Add(outlookTempPath, info);
+                }
+
                 _integrationService.Execute((isv, ex) =>
                                             {
                                                 if (ex != null)
