@@ -67,14 +67,16 @@ namespace EllaRia
             string Folder = Path.Combine(Path.GetTempPath(), "Beltator", "QDocs");
             if (Directory.Exists(Folder))
             {
-                // Delete recursively, ignoring IO errors
+                // Delete recursively, ignoring IO and access-denied errors, so a locked or read-only
+                // file does not keep the rest of the unload from running.
                 try
                 {
-                    // Only IOException is caught; an access-denied error from a locked or
-                    // read-only file still escapes OnDisconnection.
                     Directory.Delete(Folder, true);
                 }
                 catch (IOException)
+                {
+                }
+                catch (UnauthorizedAccessException)
                 {
                 }
             }
@@ -280,9 +282,12 @@ namespace EllaRia
                 // The mask is made from the full-size icon bitmap, not the 16x16 list image, so
                 // the two match only when the icon is already 16x16.
                 button.Mask = ImageConverter.ConvertImage(bitmap);                    // set the mask image
+                bitmap.Dispose();
             }
 
             // free up the image list (still have the converted image)
+            image.Dispose();
+            imageList.Dispose();
             imageList = null;
             icon = null;
         }
