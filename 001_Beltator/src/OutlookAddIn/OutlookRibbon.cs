@@ -147,11 +147,20 @@ namespace Beltator.OutlookAddIn
                 return result;
             }
 
-            foreach (object item in explorer.Selection)
+            try
             {
-                var kvData = BuildEmailData(item);
-                if (kvData.HasValue)
-                    result.Add(kvData.Value.Key, kvData.Value.Value);
+                foreach (object item in explorer.Selection)
+                {
+                    var kvData = BuildEmailData(item);
+                    if (kvData.HasValue)
+                        result.Add(kvData.Value.Key, kvData.Value.Value);
+                }
+            }
+            catch
+            {
+                // The caller gets no list to clean up, so the items saved so far are deleted here.
+                CleanupEmailFiles(result, null);
+                throw;
             }
 
             return result;
