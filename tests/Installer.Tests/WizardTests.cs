@@ -173,10 +173,15 @@ namespace Installer.Tests
         // Clicks Cancel and answers the confirmation with the button showing `answer`.
         private void Cancel(string answer)
         {
+            // Added after the form's own handler, this one runs once the confirmation's modal loop
+            // has ended; a click sent before then goes to that loop and is dropped.
+            bool answered = false;
+            this.Ui(() => { this.form.FormClosing += (s, e) => answered = true; return true; });
             this.Click("buttonCancel");
             Form box = null;
             WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != this.form)) != null);
             this.Ui(() => { box.Controls.OfType<Button>().First(b => b.Text.Contains(answer)).PerformClick(); return true; });
+            WaitFor(() => answered);
         }
 
         private string[] State()
