@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using System.Resources;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Extensibility;
@@ -29,8 +28,8 @@ namespace EllaRia
         const string menuTag = "CMx Menu v11.1";
 
         object applicationObject;
-        CommandBarButton _buttonQS = null;
-        CommandBarButton _buttonQSmenu = null;
+        CommandBarButton _toolbarButton = null;
+        CommandBarButton _menuButton = null;
 
         /// <summary>Implements the constructor for the Add-in object. Place your initialization code within this method.</summary>
         public Connect()
@@ -64,14 +63,14 @@ namespace EllaRia
         {
             // The same folder must be used by whatever writes the temporary documents, or the
             // cleanup misses them.
-            string Folder = Path.Combine(Path.GetTempPath(), "Beltator", "QDocs");
-            if (Directory.Exists(Folder))
+            string folder = Path.Combine(Path.GetTempPath(), "Beltator", "QDocs");
+            if (Directory.Exists(folder))
             {
                 // Delete recursively, ignoring IO and access-denied errors, so a locked or read-only
                 // file does not keep the rest of the unload from running.
                 try
                 {
-                    Directory.Delete(Folder, true);
+                    Directory.Delete(folder, true);
                 }
                 catch (IOException)
                 {
@@ -113,8 +112,8 @@ namespace EllaRia
         /// <seealso class='IDTExtensibility2' />
         public void OnStartupComplete(ref System.Array custom)
         {
-            _buttonQS = AddBeltatorButton(GetStandardBar(), toolbarTag);
-            _buttonQSmenu = AddBeltatorButton(GetMenuBar(), menuTag);
+            _toolbarButton = AddBeltatorButton(GetStandardBar(), toolbarTag);
+            _menuButton = AddBeltatorButton(GetMenuBar(), menuTag);
         }
 
         CommandBarButton AddBeltatorButton(CommandBar commandBar, string tag)
@@ -134,7 +133,7 @@ namespace EllaRia
             {
                 // Without a picture (Mono's AxHost cannot convert one) the caption still shows.
             }
-            button.Click += _buttonQS_Click;
+            button.Click += BeltatorButton_Click;
             return button;
         }
 
@@ -147,8 +146,8 @@ namespace EllaRia
             // looks the button up again by caption.
             try
             {
-                _buttonQS.Delete();
-                _buttonQS = null;
+                _toolbarButton.Delete();
+                _toolbarButton = null;
             }
             catch
             {
@@ -156,24 +155,24 @@ namespace EllaRia
                 {
                     // The lookup and Delete share one try, so a missing button or bar is silently
                     // ignored.
-                    _buttonQS = GetBeltatorButton(GetStandardBar());
-                    _buttonQS.Delete();
-                    _buttonQS = null;
+                    _toolbarButton = GetBeltatorButton(GetStandardBar());
+                    _toolbarButton.Delete();
+                    _toolbarButton = null;
                 }
                 catch { }
             }
             try
             {
-                _buttonQSmenu.Delete();
-                _buttonQSmenu = null;
+                _menuButton.Delete();
+                _menuButton = null;
             }
             catch
             {
                 try
                 {
-                    _buttonQSmenu = GetBeltatorButton(GetMenuBar());
-                    _buttonQSmenu.Delete();
-                    _buttonQSmenu = null;
+                    _menuButton = GetBeltatorButton(GetMenuBar());
+                    _menuButton.Delete();
+                    _menuButton = null;
                 }
                 catch { }
             }
@@ -245,8 +244,6 @@ namespace EllaRia
 
         void SetIcon(CommandBarButton button)
         {
-            // This resource manager is never used below; the icon comes from Properties.Resources.
-            ResourceManager resourceManager = new ResourceManager("EllaRia.Send to CMx", GetType().Assembly);
             System.Drawing.Icon icon = Properties.Resources.ZenbeRiaLogo;
 
             // create ImageList object
@@ -292,7 +289,7 @@ namespace EllaRia
             icon = null;
         }
 
-        void _buttonQS_Click(CommandBarButton cmdBarbutton, ref bool cancel)
+        void BeltatorButton_Click(CommandBarButton cmdBarbutton, ref bool cancel)
         {
             MSOfficeIntergration officeInterface = new MSOfficeIntergration();
             try
