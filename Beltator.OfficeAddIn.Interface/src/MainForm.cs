@@ -269,9 +269,8 @@ namespace Beltator.OfficeAddIn.Interface
             if (String.IsNullOrEmpty(installLocation))
             {
 		        // Used when no saved location exists or it was discarded above.
-		        var tmp = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + 
+		        installLocation = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + 
                     "\\Beltator Solutions\\Beltator OfficeAddIn";
-                installLocation = tmp;
             }
             this.featureView1.InstallLocation = installLocation;
             // Office 2007 installs cannot pick individual applications.
@@ -397,23 +396,23 @@ namespace Beltator.OfficeAddIn.Interface
                 // Only a 64-bit OS can host 64-bit Office.
                 if (Environment.Is64BitOperatingSystem)
                 {
-                    var check64Bit = false;
-                    var folder64Bit = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86);
+                    var isUnderProgramFilesX86 = false;
+                    var programFilesX86 = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86);
                     var file = new FileInfo(wordPath);
 
                     // Not all programs are installed in subfolders under PF (x86) so cycle up looking for match.
                     for (var dir = file.Directory; dir != null; dir = dir.Parent)
                     {
-                        if (dir.FullName == folder64Bit)
+                        if (dir.FullName == programFilesX86)
                         {
-                            check64Bit = true;
+                            isUnderProgramFilesX86 = true;
                             break;
                         }
                     }
 
                     // On a 64-bit OS, a Word path anywhere outside the ProgramFilesX86 tree is
                     // treated as 64-bit Office.
-                    this._is64BitOffice = !check64Bit;
+                    this._is64BitOffice = !isUnderProgramFilesX86;
                 }
             }
             catch
