@@ -30,7 +30,7 @@ namespace Beltator.OfficeDll
         private Excel._Application             _excelApp;
         private PowerPoint._Application   _powerPointApp;
         
-        private Outlook._Application          _outLookApp;
+        private Outlook._Application          _outlookApp;
 
         private IntegrationService _integrationService = new IntegrationService();
         
@@ -231,10 +231,10 @@ namespace Beltator.OfficeDll
             }
 
             {
-                Outlook._Application outLookApp = application as Outlook._Application;
+                Outlook._Application outlookApp = application as Outlook._Application;
 
-                if (outLookApp != null)
-                    return IsOffice2007OrLater(outLookApp.Version);
+                if (outlookApp != null)
+                    return IsOffice2007OrLater(outlookApp.Version);
             }
 
             return false;
@@ -320,7 +320,7 @@ namespace Beltator.OfficeDll
                 object objTempFileName = tempFileName;
                 object objSaveFormat = System.Reflection.Missing.Value;
                 object objMissing = System.Reflection.Missing.Value;
-                object objReadOnlyRecommeneded = System.Reflection.Missing.Value;
+                object objReadOnlyRecommended = System.Reflection.Missing.Value;
                 object objEmbedTrueTypeFonts = System.Reflection.Missing.Value;
                 object objSaveNativePictureFormat = System.Reflection.Missing.Value;
                 object objSaveFormsData = System.Reflection.Missing.Value;
@@ -335,7 +335,7 @@ namespace Beltator.OfficeDll
                 // SaveAs retargets the open document to the temporary path. From here on,
                 // docActive refers to the temporary copy, not to the original.
                 docActive.SaveAs(ref objTempFileName, ref objSaveFormat, ref objMissing, ref objMissing, ref objMissing, ref objMissing, 
-                                 ref objReadOnlyRecommeneded, ref objEmbedTrueTypeFonts, ref objSaveNativePictureFormat, 
+                                 ref objReadOnlyRecommended, ref objEmbedTrueTypeFonts, ref objSaveNativePictureFormat, 
                                  ref objSaveFormsData, ref objSaveAsAOCELetter, ref objEncoding, ref objInsertLineBreaks, ref objAllowSubstitutions, 
                                  ref objLineEnding, ref objAddBiDiMarks);
 
@@ -522,7 +522,7 @@ namespace Beltator.OfficeDll
             // import starts; the error is shown and the files saved so far are deleted.
             try
             {
-                foreach (Outlook.MailItem item in _outLookApp.ActiveExplorer().Selection)
+                foreach (Outlook.MailItem item in _outlookApp.ActiveExplorer().Selection)
                 {
                     InputRecordData info = new InputRecordData();
 
@@ -660,7 +660,7 @@ namespace Beltator.OfficeDll
         {
             _excelApp = null;
             _powerPointApp = null;
-            _outLookApp = null;
+            _outlookApp = null;
 
             _wordApp = application as Word._Application;
     
@@ -677,9 +677,9 @@ namespace Beltator.OfficeDll
             if (_powerPointApp != null)
                 return OfficeApplicationType.PowerPoint;
             
-            _outLookApp = application as Outlook._Application;
+            _outlookApp = application as Outlook._Application;
             
-            if (_outLookApp != null)
+            if (_outlookApp != null)
                 return OfficeApplicationType.Outlook;
 
             return OfficeApplicationType.Unknown;
