@@ -125,7 +125,7 @@ namespace Beltator.OutlookAddIn
             Outlook.Inspector inspector = Globals.BeltatorOutlookAddIn.Application.ActiveInspector();
             // Importing from the open item applies only when its inspector is the foreground
             // window; otherwise the explorer selection is used.
-            if (inspector == (dynamic)Globals.BeltatorOutlookAddIn.Application.ActiveWindow())
+            if (inspector == Globals.BeltatorOutlookAddIn.Application.ActiveWindow())
             {
                 KeyValuePair<string, InputRecordData>? kvData = BuildEmailData(inspector.CurrentItem);
                 if (kvData.HasValue)
@@ -168,45 +168,45 @@ namespace Beltator.OutlookAddIn
 
         KeyValuePair<string, InputRecordData>? BuildEmailData(object item)
         {
-            Outlook.MailItem validMailItem = item as Outlook.MailItem;
-            if (validMailItem != null)
+            Outlook.MailItem mailItem = item as Outlook.MailItem;
+            if (mailItem != null)
             {
                 var record = new InputRecordData();
 
-                record.Name = string.IsNullOrEmpty(validMailItem.Subject) ? "(no subject)" : validMailItem.Subject;
+                record.Name = string.IsNullOrEmpty(mailItem.Subject) ? "(no subject)" : mailItem.Subject;
 
                 // The item's hash code is added to the file name so that items with the same
                 // subject get different files.
-                var filePath = BuildTemporaryFilePath(record.Name, validMailItem.GetHashCode());
-                validMailItem.SaveAs(filePath, Outlook.OlSaveAsType.olMSGUnicode);
+                var filePath = BuildTemporaryFilePath(record.Name, mailItem.GetHashCode());
+                mailItem.SaveAs(filePath, Outlook.OlSaveAsType.olMSGUnicode);
 
-                record.Fields.Add((EmailProperties.Subject).ToString(), validMailItem.Subject);
-                record.Fields.Add((EmailProperties.To).ToString(), validMailItem.To);
-                record.Fields.Add((EmailProperties.From).ToString(), validMailItem.SenderName);
-                record.Fields.Add((EmailProperties.Sent).ToString(), validMailItem.SentOn);
-                record.Fields.Add((EmailProperties.CC).ToString(), validMailItem.CC);
-                record.Fields.Add((EmailProperties.BCC).ToString(), validMailItem.BCC);
-                record.Fields.Add((EmailProperties.Body).ToString(), validMailItem.Body);
+                record.Fields.Add(EmailProperties.Subject.ToString(), mailItem.Subject);
+                record.Fields.Add(EmailProperties.To.ToString(), mailItem.To);
+                record.Fields.Add(EmailProperties.From.ToString(), mailItem.SenderName);
+                record.Fields.Add(EmailProperties.Sent.ToString(), mailItem.SentOn);
+                record.Fields.Add(EmailProperties.CC.ToString(), mailItem.CC);
+                record.Fields.Add(EmailProperties.BCC.ToString(), mailItem.BCC);
+                record.Fields.Add(EmailProperties.Body.ToString(), mailItem.Body);
                 
                 return new KeyValuePair<string, InputRecordData>(filePath, record);
             }
 
             // Meeting items have no To, CC or BCC fields, so only subject, sender, sent date and
             // body are recorded.
-            Outlook.MeetingItem validMeetingItem = item as Outlook.MeetingItem;
-            if (validMeetingItem != null)
+            Outlook.MeetingItem meetingItem = item as Outlook.MeetingItem;
+            if (meetingItem != null)
             {
                 var record = new InputRecordData();
                 
-                record.Name = string.IsNullOrEmpty(validMeetingItem.Subject) ? "(no subject)" : validMeetingItem.Subject;
+                record.Name = string.IsNullOrEmpty(meetingItem.Subject) ? "(no subject)" : meetingItem.Subject;
 
-                var filePath = BuildTemporaryFilePath(record.Name, validMeetingItem.GetHashCode());
-                validMeetingItem.SaveAs(filePath, Outlook.OlSaveAsType.olMSGUnicode);
+                var filePath = BuildTemporaryFilePath(record.Name, meetingItem.GetHashCode());
+                meetingItem.SaveAs(filePath, Outlook.OlSaveAsType.olMSGUnicode);
 
-                record.Fields.Add((EmailProperties.Subject).ToString(), validMeetingItem.Subject);
-                record.Fields.Add((EmailProperties.From).ToString(), validMeetingItem.SenderName);
-                record.Fields.Add((EmailProperties.Sent).ToString(), validMeetingItem.SentOn);
-                record.Fields.Add((EmailProperties.Body).ToString(), validMeetingItem.Body);
+                record.Fields.Add(EmailProperties.Subject.ToString(), meetingItem.Subject);
+                record.Fields.Add(EmailProperties.From.ToString(), meetingItem.SenderName);
+                record.Fields.Add(EmailProperties.Sent.ToString(), meetingItem.SentOn);
+                record.Fields.Add(EmailProperties.Body.ToString(), meetingItem.Body);
 
                 return new KeyValuePair<string, InputRecordData>(filePath, record);
             }
